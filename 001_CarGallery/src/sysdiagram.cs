@@ -1,0 +1,14 @@
+namespace CarGallery {
+    using System;
+    
+    public partial class sysdiagram {
+        /// <summary>
+        /// Entity class; version is nullable and definition holds raw bytes.
+        /// </summary>
+        public string name { get; set; }
+        public int principal_id { get; set; }
+        public int diagram_id { get; set; }
+        public Nullable<int> version { get; set; }
+        public byte[] definition { get; set; }
+    }
+}
