@@ -33,7 +33,7 @@ namespace CarGallery
                 }
 
                 // Columns are read by position: 0 creator, 1 title, 2 description, 3 image file, 4
-                // visits, 6 date, 8 comments allowed. Reordering the query's columns breaks these
+                // visits, 6 date, 7 comments allowed. Reordering the query's columns breaks these
                 // lines.
                 lblPostCreator.Text = "Posted By : " + HttpUtility.HtmlEncode(post.Rows[0][0].ToString());
                 lblTitle.Text =  HttpUtility.HtmlEncode(post.Rows[0][1].ToString()); ;
@@ -47,7 +47,7 @@ namespace CarGallery
 
                 // disable the comment form if comments are not allowed
 
-                if (post.Rows[0][8].ToString().ToLower() =="false")
+                if (post.Rows[0][7].ToString().ToLower() =="false")
                 {
                     txtEmail.Enabled = false;
                     txtMessage.Enabled = false;
