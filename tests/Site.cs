@@ -27,14 +27,24 @@ namespace CarGallery.Tests
             return read(client.GetAsync(page).Result);
         }
 
+        public HttpStatusCode Status(string path)
+        {
+            return client.GetAsync(path).Result.StatusCode;
+        }
+
+        public byte[] Bytes(string path)
+        {
+            return client.GetByteArrayAsync(path).Result;
+        }
+
         // Posts the current page back with its hidden fields and the given fields; a file is given
         // as a field whose value is a byte[] and whose name ends with "|fileName".
         public string Post(Dictionary<string, object> fields)
         {
             var form = new Dictionary<string, object>();
-            foreach (Match input in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            foreach (Match input in Regex.Matches(Html, "<input type=\"hidden\"[^>]*>"))
             {
-                form[WebUtility.HtmlDecode(input.Groups[1].Value)] = WebUtility.HtmlDecode(input.Groups[2].Value);
+                form[attribute(input.Value, "name")] = attribute(input.Value, "value");
             }
             foreach (var field in fields)
             {
@@ -66,7 +76,17 @@ namespace CarGallery.Tests
         // The name prefix of the grid row whose HiddenField hid holds id.
         public string RowOf(string id)
         {
-            return Regex.Match(Html, "name=\"([^\"]*\\$)hid\" id=\"[^\"]*\" value=\"" + Regex.Escape(id) + "\"").Groups[1].Value;
+            foreach (Match input in Regex.Matches(Html, "<input type=\"hidden\"[^>]*value=\"" + Regex.Escape(id) + "\"[^>]*>"))
+            {
+                string name = attribute(input.Value, "name");
+                if (name.EndsWith("$hid")) return name.Substring(0, name.Length - 3);
+            }
+            return "";
+        }
+
+        static string attribute(string tag, string name)
+        {
+            return WebUtility.HtmlDecode(Regex.Match(tag, " " + name + "=\"([^\"]*)\"").Groups[1].Value);
         }
 
         string read(HttpResponseMessage response)

@@ -51,14 +51,14 @@ namespace CarGallery
                 var hashcode = ImageProcessor.getFileHash(Server.MapPath("/") + "/tmp/" + fileUpload1.FileName) + Path.GetExtension(fileUpload1.FileName);
 
                 File.Copy(Server.MapPath("/") + @"tmp\" + fileUpload1.FileName, Server.MapPath("/") + @"photos\" + hashcode);
-                ImageProcessor.Resize(File.OpenRead(Server.MapPath("/") + @"photos\" + hashcode), 200, 200, Server.MapPath("/") + @"thumbs\" + hashcode);
+                ImageProcessor.Resize(File.OpenRead(Server.MapPath("/") + @"photos\" + hashcode), 200, 200, Server.MapPath("/") + "thumbs/" + hashcode);
                 if (!(fileUpload2.FileName == "" || fileUpload2.FileName == null))
                 {
                     fileUpload2.PostedFile.SaveAs(Server.MapPath("/") + "/tmp/" + fileUpload2.FileName);
-                    ImageProcessor.Resize(File.OpenRead(Server.MapPath("/") + @"tmp\" + fileUpload2.FileName), 900, 450, Server.MapPath("/") + @"slides\" + hashcode);
+                    ImageProcessor.Resize(File.OpenRead(Server.MapPath("/") + @"tmp\" + fileUpload2.FileName), 900, 450, Server.MapPath("/") + "slides/" + hashcode);
                     File.Delete(Server.MapPath("/") + "tmp//" + hashcode);
                 }
-                else ImageProcessor.Resize(File.OpenRead(Server.MapPath("/") + @"photos\" + hashcode), 900, 450, Server.MapPath("/") + @"slides\" + hashcode);
+                else ImageProcessor.Resize(File.OpenRead(Server.MapPath("/") + @"photos\" + hashcode), 900, 450, Server.MapPath("/") + "slides/" + hashcode);
                 post.datetime = DateTime.Now;
                 post.description = txtDescription.Text;
                 post.id = sess + DateAndTime.getID();

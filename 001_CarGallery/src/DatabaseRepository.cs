@@ -130,7 +130,7 @@ namespace CarGallery
 
             try
             {
-                System.IO.File.Move("/photos/" + img, "/photos/archived/" + img);
+                System.IO.File.Move(HttpContext.Current.Server.MapPath("/") + "photos/" + img, HttpContext.Current.Server.MapPath("/") + "photos/archived/" + img);
                 thumb = true;
             }
             catch
@@ -140,7 +140,7 @@ namespace CarGallery
 
             try
             {
-                System.IO.File.Move("/slides/" + img, "/slides/archived/" + img);
+                System.IO.File.Move(HttpContext.Current.Server.MapPath("/") + "slides/" + img, HttpContext.Current.Server.MapPath("/") + "slides/archived/" + img);
                 slide = true;
             }
             catch
@@ -150,7 +150,7 @@ namespace CarGallery
 
             try
             {
-                System.IO.File.Move("/thumbs/" + img, "/thumbs/archived/" + img);
+                System.IO.File.Move(HttpContext.Current.Server.MapPath("/") + "thumbs/" + img, HttpContext.Current.Server.MapPath("/") + "thumbs/archived/" + img);
                 photo = true;
             }
             catch
@@ -160,9 +160,9 @@ namespace CarGallery
 
             if (slide == true && photo==true && thumb==true)
             {
-                System.IO.File.Delete("/photos/archived/" + img);
-                System.IO.File.Delete("/slides/archived/" + img);
-                System.IO.File.Delete("/thumbs/archived/" + img);
+                System.IO.File.Delete(HttpContext.Current.Server.MapPath("/") + "photos/archived/" + img);
+                System.IO.File.Delete(HttpContext.Current.Server.MapPath("/") + "slides/archived/" + img);
+                System.IO.File.Delete(HttpContext.Current.Server.MapPath("/") + "thumbs/archived/" + img);
 
                 postDelete(post_id);
             }
@@ -170,7 +170,7 @@ namespace CarGallery
             {
                 try
                 {
-                    System.IO.File.Move("/photos/archived/" + img, "/photos/" + img);
+                    System.IO.File.Move(HttpContext.Current.Server.MapPath("/") + "photos/archived/" + img, HttpContext.Current.Server.MapPath("/") + "photos/" + img);
                 }
                 catch
                 {
@@ -179,7 +179,7 @@ namespace CarGallery
 
                 try
                 {
-                    System.IO.File.Move("/slides/archived/" + img, "/slides/" + img);
+                    System.IO.File.Move(HttpContext.Current.Server.MapPath("/") + "slides/archived/" + img, HttpContext.Current.Server.MapPath("/") + "slides/" + img);
                 }
                 catch
                 {
@@ -188,7 +188,7 @@ namespace CarGallery
 
                 try
                 {
-                    System.IO.File.Move("/thumbs/archived/" + img, "/thumbs/" + img);
+                    System.IO.File.Move(HttpContext.Current.Server.MapPath("/") + "thumbs/archived/" + img, HttpContext.Current.Server.MapPath("/") + "thumbs/" + img);
                 }
                 catch
                 {
