@@ -91,7 +91,7 @@ namespace CarGallery.Tests
         public void AdminPagesSendAVisitorWithoutSessionAway()
         {
             var visitor = new Browser();
-            foreach (string page in new[] { "AdminCreatePost.aspx", "AdminManagePosts.aspx", "AdminEditPost.aspx", "AdminDeletePost.aspx" })
+            foreach (string page in new[] { "AdminCreatePost.aspx", "AdminManagePosts.aspx", "AdminEditPost.aspx", "AdminDeletePost.aspx", "AdminManageComments.aspx", "AdminDeleteComment.aspx", "AdminSettings.aspx" })
             {
                 visitor.Get(page);
                 Assert.Contains(visitor.Page, new[] { "Login.aspx", "Default.aspx" });
@@ -152,7 +152,7 @@ namespace CarGallery.Tests
         public void DeleteAsksThenRemovesPostCommentsAndFiles()
         {
             string img = create("To delete " + Guid.NewGuid(), Jpeg(300, 400), "delete.jpg");
-            Db.Scalar("INSERT INTO tbl_comments VALUES (@p0, @p1, 'Sam', '', 'Hi', NOW(), '127.0.0.1', '')", Guid.NewGuid().ToString(), posts[0]);
+            Db.AddComment(posts[0], "");
 
             browser.Get("AdminManagePosts.aspx");
             browser.Post(new Dictionary<string, object> { { "ctl00$cphMain$drdlFilter", "0" }, { browser.RowOf(posts[0]) + "btnDelete", "Delete" } });
@@ -168,7 +168,7 @@ namespace CarGallery.Tests
         public void BatchDeleteRemovesCheckedPostsAndFiles()
         {
             string img = create("Batch " + Guid.NewGuid(), Jpeg(400, 400), "batch.jpg");
-            Db.Scalar("INSERT INTO tbl_comments VALUES (@p0, @p1, 'Sam', '', 'Hi', NOW(), '127.0.0.1', '')", Guid.NewGuid().ToString(), posts[0]);
+            Db.AddComment(posts[0], "");
 
             browser.Get("AdminManagePosts.aspx");
             browser.Post(new Dictionary<string, object> { { "ctl00$cphMain$drdlFilter", "0" }, { browser.RowOf(posts[0]) + "chkBatchAction", "on" }, { "ctl00$cphMain$drdlBatchAction", "4" }, { "ctl00$cphMain$btnBatchAction", "Apply to checked" } });

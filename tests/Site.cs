@@ -122,6 +122,13 @@ namespace CarGallery.Tests
             return id;
         }
 
+        public static string AddComment(string postId, string confirmed)
+        {
+            string id = "test" + Guid.NewGuid().ToString("N");
+            Scalar("INSERT INTO tbl_comments VALUES (@p0, @p1, 'Sam', 'sam@example.com', @p0, NOW(), '127.0.0.1', @p2)", id, postId, confirmed);
+            return id;
+        }
+
         public static void DeletePost(string id)
         {
             Scalar("DELETE FROM tbl_comments WHERE post_id = @p0", id);
