@@ -15,6 +15,7 @@ fi
 
 mysqladmin ping >/dev/null 2>&1 || service mariadb start
 mysql < 001_CarGallery/database.sql
+mysql < 002_BelneLinjs/database.sql
 
 dotnet build CarGallery.sln
 
