@@ -41,7 +41,7 @@ namespace Stubs
         }
 
         // [x] quoting becomes `x`, and a leading SELECT TOP (n) becomes a trailing LIMIT n.
-        public static string toMariaDb(string sql)
+        static string toMariaDb(string sql)
         {
             sql = Regex.Replace(sql, @"\[([^\]]*)\]", "`$1`");
             Match top = Regex.Match(sql, @"^SELECT TOP \((\d+)\) (.*)$", RegexOptions.Singleline);
