@@ -78,6 +78,7 @@ namespace CarGallery.Tests
             Assert.Equal(new Size(900, 450), sizeOf(browser.Bytes("slides/" + img)));
             Assert.Equal(1L, Convert.ToInt64(Db.Scalar("SELECT slide AND comment FROM tbl_posts WHERE img = @p0", img)));
             Assert.Contains(title, browser.Get("AdminManagePosts.aspx"));
+            Assert.Equal(img, create("Again " + title, photo, "again.jpg"));
         }
 
         [Fact]
@@ -162,6 +163,27 @@ namespace CarGallery.Tests
             browser.Post(new Dictionary<string, object> { { "ctl00$cphMain$btnYes", "Yes" } });
             Assert.Equal("AdminManagePosts.aspx", browser.Page);
             assertDeleted(img);
+        }
+
+        [Fact]
+        public void DeleteKeepsTheFilesOfAPhotoThatAnotherPostShows()
+        {
+            string img = create("Shown " + Guid.NewGuid(), Jpeg(300, 300), "shown.jpg");
+            string batch = Db.AddPost("Same photo " + Guid.NewGuid(), false, false);
+            string single = Db.AddPost("Same photo " + Guid.NewGuid(), false, false);
+            posts.AddRange(new[] { batch, single });
+            Db.Scalar("UPDATE tbl_posts SET img = @p0 WHERE id IN (@p1, @p2)", img, batch, single);
+
+            browser.Get("AdminManagePosts.aspx");
+            browser.Post(new Dictionary<string, object> { { "ctl00$cphMain$drdlFilter", "0" }, { browser.RowOf(batch) + "chkBatchAction", "on" }, { "ctl00$cphMain$drdlBatchAction", "4" }, { "ctl00$cphMain$btnBatchAction", "Apply to checked" } });
+            browser.Post(new Dictionary<string, object> { { "ctl00$cphMain$drdlFilter", "0" }, { browser.RowOf(single) + "btnDelete", "Delete" } });
+            browser.Post(new Dictionary<string, object> { { "ctl00$cphMain$btnYes", "Yes" } });
+
+            Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM tbl_posts WHERE id IN (@p0, @p1)", batch, single));
+            foreach (string folder in new[] { "photos/", "thumbs/", "slides/" })
+            {
+                Assert.Equal(HttpStatusCode.OK, browser.Status(folder + img));
+            }
         }
 
         [Fact]

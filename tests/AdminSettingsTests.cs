@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 using Xunit;
 
 namespace CarGallery.Tests
@@ -56,6 +57,12 @@ namespace CarGallery.Tests
             Assert.Equal("Login.aspx", again.Page);
             again.Login("tester", "secret2");
             Assert.Equal("Default.aspx", again.Page);
+        }
+
+        [Fact]
+        public void DecryptRefusesWhatItCannotDecrypt()
+        {
+            Assert.Throws<CryptographicException>(() => Crypto.Decrypt("not base64!", "secret1"));
         }
     }
 }

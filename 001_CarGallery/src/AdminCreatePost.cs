@@ -50,13 +50,15 @@ namespace CarGallery
                 //   stored in Server.
                 var hashcode = ImageProcessor.getFileHash(Server.MapPath("/") + "/tmp/" + fileUpload1.FileName) + Path.GetExtension(fileUpload1.FileName);
 
-                File.Copy(Server.MapPath("/") + @"tmp\" + fileUpload1.FileName, Server.MapPath("/") + @"photos\" + hashcode);
+                //   The same photo again has the same name: the stored file already holds it.
+                if (!File.Exists(Server.MapPath("/") + @"photos\" + hashcode))
+                    File.Copy(Server.MapPath("/") + @"tmp\" + fileUpload1.FileName, Server.MapPath("/") + @"photos\" + hashcode);
                 ImageProcessor.Resize(File.OpenRead(Server.MapPath("/") + @"photos\" + hashcode), 200, 200, Server.MapPath("/") + "thumbs/" + hashcode);
                 if (!(fileUpload2.FileName == "" || fileUpload2.FileName == null))
                 {
                     fileUpload2.PostedFile.SaveAs(Server.MapPath("/") + "/tmp/" + fileUpload2.FileName);
                     ImageProcessor.Resize(File.OpenRead(Server.MapPath("/") + @"tmp\" + fileUpload2.FileName), 900, 450, Server.MapPath("/") + "slides/" + hashcode);
-                    File.Delete(Server.MapPath("/") + "tmp//" + hashcode);
+                    File.Delete(Server.MapPath("/") + "tmp/" + fileUpload2.FileName);
                 }
                 else ImageProcessor.Resize(File.OpenRead(Server.MapPath("/") + @"photos\" + hashcode), 900, 450, Server.MapPath("/") + "slides/" + hashcode);
                 post.datetime = DateTime.Now;

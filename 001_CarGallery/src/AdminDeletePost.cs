@@ -32,6 +32,11 @@ namespace CarGallery
         {
             var repo = new DatabaseRepository();
             string str = repo.postGetSingle(Session["post_id"].ToString()).Rows[0][3].ToString();
+            if (repo.postsImgShared(str))
+            {
+                repo.postDelete(Session["post_id"].ToString());
+                Response.Redirect("AdminManagePosts.aspx");
+            }
             bool FlagSlide=false , FlagImg=false ,FlagThumb=false;
             try
             {

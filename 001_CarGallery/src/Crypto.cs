@@ -59,7 +59,7 @@ namespace CarGallery
             }
             catch (Exception ex)
             {
-                return "Wrong Input. " + ex.Message;
+                throw new CryptographicException("Wrong Input. " + ex.Message, ex);
             }
         }
     }

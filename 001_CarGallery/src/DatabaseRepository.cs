@@ -36,7 +36,7 @@ namespace CarGallery
                     posts = entities.tbl_posts.Where(tbl_posts => tbl_posts.comment == true).OrderByDescending(tbl_posts => tbl_posts.datetime).ToList();
                     break;
                 case 4:
-                    posts = entities.tbl_posts.Where(tbl_posts => tbl_posts.comment == false).ToList();
+                    posts = entities.tbl_posts.Where(tbl_posts => tbl_posts.comment == false).OrderByDescending(tbl_posts => tbl_posts.datetime).ToList();
                     break;
             }
 
@@ -124,6 +124,12 @@ namespace CarGallery
         {
             string img = postGetSingle(post_id).Rows[0][3].ToString();
 
+            if (postsImgShared(img))
+            {
+                postDelete(post_id);
+                return;
+            }
+
             bool slide = false;
             bool thumb = false;
             bool photo = false;
@@ -195,6 +201,12 @@ namespace CarGallery
                     //ignore
                 }
             }
+        }
+
+        // A photo uploaded again is stored once under its hash, so its files stay while another post shows them.
+        public bool postsImgShared(string img)
+        {
+            return entities.tbl_posts.Count(tbl_posts => tbl_posts.img == img) > 1;
         }
 
         public void postDelete(string post_id)

@@ -6,21 +6,22 @@ namespace CarGallery
 {
     public static class DateAndTime
     {
-        static string year, month, day;
-        static string hour, minute, second;
+        [ThreadStatic] static string year, month, day;
+        [ThreadStatic] static string hour, minute, second;
         static PersianCalendar pc = new PersianCalendar();
 
         private static void calculate()
         {
-            year = DateTime.Now.Year.ToString();
-            month = DateTime.Now.Month.ToString();
-            day = DateTime.Now.Day.ToString();
+            DateTime now = DateTime.Now;
+            year = now.Year.ToString();
+            month = now.Month.ToString();
+            day = now.Day.ToString();
 
 
-            hour = DateTime.Now.Hour.ToString();
+            hour = now.Hour.ToString();
 
-            minute = DateTime.Now.Minute.ToString();
-            second = DateTime.Now.Second.ToString();
+            minute = now.Minute.ToString();
+            second = now.Second.ToString();
 
 
             if (month.Length == 1) month = "0" + month;
