@@ -31,8 +31,8 @@ namespace CarGallery
         protected void btnYes_Click(object sender, EventArgs e)
         {
             var repo = new DatabaseRepository();
-            string str = repo.postGetSingle(Session["post_id"].ToString()).Rows[0][3].ToString();
-            if (repo.postsImgShared(str))
+            string img = repo.postGetSingle(Session["post_id"].ToString()).Rows[0][3].ToString();
+            if (repo.postsImgShared(img))
             {
                 repo.postDelete(Session["post_id"].ToString());
                 Response.Redirect("AdminManagePosts.aspx");
@@ -40,38 +40,38 @@ namespace CarGallery
             bool FlagSlide=false , FlagImg=false ,FlagThumb=false;
             try
             {
-                File.Move(Server.MapPath("/") + "photos\\" + str, Server.MapPath("/") + "photos\\archived\\" + str);
+                File.Move(Server.MapPath("/") + "photos\\" + img, Server.MapPath("/") + "photos\\archived\\" + img);
                 FlagImg = true;
             }
             catch { }
             try
             {
-                File.Move(Server.MapPath("/") + "slides\\" + str, Server.MapPath("/") + "slides\\archived\\" + str);
+                File.Move(Server.MapPath("/") + "slides\\" + img, Server.MapPath("/") + "slides\\archived\\" + img);
                 FlagSlide = true;
             }
             catch { }
             try
             {
-                File.Move(Server.MapPath("/") + "thumbs\\" + str, Server.MapPath("/") + "thumbs\\archived\\" + str);
+                File.Move(Server.MapPath("/") + "thumbs\\" + img, Server.MapPath("/") + "thumbs\\archived\\" + img);
                 FlagThumb = true;
             }
             catch { }
             if (FlagImg && FlagSlide && FlagThumb)
             {
-                File.Delete(Server.MapPath("/") + "photos\\archived\\" + str);
-                File.Delete(Server.MapPath("/") + "slides\\archived\\" + str);
-                File.Delete(Server.MapPath("/") + "thumbs\\archived\\" + str);
+                File.Delete(Server.MapPath("/") + "photos\\archived\\" + img);
+                File.Delete(Server.MapPath("/") + "slides\\archived\\" + img);
+                File.Delete(Server.MapPath("/") + "thumbs\\archived\\" + img);
                 repo.postDelete(Session["post_id"].ToString());
                 Response.Redirect("AdminManagePosts.aspx");
             }
             else
             {
                 lblMessage.Text = "ERROR ! One or more file(s) are locked ! Please try again later.";
-                try { File.Move(Server.MapPath("/") + "photos\\archived\\" + str, Server.MapPath("/") + "photos\\" + str); }
+                try { File.Move(Server.MapPath("/") + "photos\\archived\\" + img, Server.MapPath("/") + "photos\\" + img); }
                 catch { }
-                try { File.Move(Server.MapPath("/") + "slides\\archived\\" + str, Server.MapPath("/") + "slides\\" + str); }
+                try { File.Move(Server.MapPath("/") + "slides\\archived\\" + img, Server.MapPath("/") + "slides\\" + img); }
                 catch { }
-                try { File.Move(Server.MapPath("/") + "thumbs\\archived\\" + str, Server.MapPath("/") + "thumbs\\" + str); }
+                try { File.Move(Server.MapPath("/") + "thumbs\\archived\\" + img, Server.MapPath("/") + "thumbs\\" + img); }
                 catch { }
             }
         }

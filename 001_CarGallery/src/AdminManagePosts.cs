@@ -81,9 +81,9 @@ namespace CarGallery
         {
             for (int i = 0; i < gridView1.Rows.Count; i++)
             {
-                CheckBox rdbtn = (CheckBox)gridView1.Rows[i].FindControl("chkBatchAction");
+                CheckBox chkBatchAction = (CheckBox)gridView1.Rows[i].FindControl("chkBatchAction");
                 HiddenField hid = (HiddenField)gridView1.Rows[i].FindControl("hid");
-                if (rdbtn.Checked)
+                if (chkBatchAction.Checked)
                 {
                     if (drdlBatchAction.SelectedValue == "0")
                     {

@@ -58,7 +58,7 @@ namespace CarGallery
 
             for (int i = 0; i < posts.Count; i++)
             {
-                string tmp = posts[i].id;
+                string post_id = posts[i].id;
                 string slide;
                 if (posts[i].slide == true)
                     slide = "img/btn_checked.png";
@@ -72,7 +72,7 @@ namespace CarGallery
                     comment = "img/btn_checkednot.png";
 
 
-                count = "  "+entities.tbl_comments.Count(tbl_comments => tbl_comments.post_id == tmp) + "  ";
+                count = "  "+entities.tbl_comments.Count(tbl_comments => tbl_comments.post_id == post_id) + "  ";
 
                 dtPosts.Rows.Add(new object[] { (i + 1).ToString(), posts[i].id, "/thumbs/" + posts[i].img, posts[i].title, posts[i].visits, posts[i].datetime.ToShortDateString() + " - " + posts[i].datetime.ToShortTimeString(), slide, comment,count });
             }
@@ -137,7 +137,7 @@ namespace CarGallery
             try
             {
                 System.IO.File.Move(HttpContext.Current.Server.MapPath("/") + "photos/" + img, HttpContext.Current.Server.MapPath("/") + "photos/archived/" + img);
-                thumb = true;
+                photo = true;
             }
             catch
             {
@@ -157,7 +157,7 @@ namespace CarGallery
             try
             {
                 System.IO.File.Move(HttpContext.Current.Server.MapPath("/") + "thumbs/" + img, HttpContext.Current.Server.MapPath("/") + "thumbs/archived/" + img);
-                photo = true;
+                thumb = true;
             }
             catch
             {
@@ -479,11 +479,9 @@ namespace CarGallery
 
         public bool isUserExist(string username, string password)
         {
-            string md5password = password;
+            string encryptedPassword = Crypto.Encrypt(password, password);
 
-            md5password=Crypto.Encrypt(md5password, md5password).ToString();
-
-            int result=entities.tbl_user.Count(tbl_user => tbl_user.username == username && tbl_user.password == md5password);
+            int result=entities.tbl_user.Count(tbl_user => tbl_user.username == username && tbl_user.password == encryptedPassword);
 
             if (result > 0)
                 return true;
@@ -498,11 +496,9 @@ namespace CarGallery
 
         public void updatePassword(string username, string newPassword)
         {
-            string md5Password = newPassword;
+            string encryptedPassword = Crypto.Encrypt(newPassword, newPassword);
 
-            md5Password=Crypto.Encrypt(newPassword, newPassword).ToString();
-
-            entities.Database.ExecuteSqlCommand("UPDATE tbl_user SET password = {0}  WHERE username={1}", md5Password, username);
+            entities.Database.ExecuteSqlCommand("UPDATE tbl_user SET password = {0}  WHERE username={1}", encryptedPassword, username);
         }
 
         public string getName(string username)
