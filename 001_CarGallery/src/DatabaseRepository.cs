@@ -448,22 +448,20 @@ namespace CarGallery
 
         public void commentConfirm(byte operation, string comment_id,string user_id)
         {
-            string comment = comment_id;
-
             if (operation == 1)
             {
                 if (entities.tbl_comments.Single(tbl_comments => tbl_comments.id == comment_id).confirmed == "")
-                    entities.Database.ExecuteSqlCommand("UPDATE tbl_comments SET confirmed = {0} WHERE id = {1}", user_id, comment);
+                    entities.Database.ExecuteSqlCommand("UPDATE tbl_comments SET confirmed = {0} WHERE id = {1}", user_id, comment_id);
                 else
-                    entities.Database.ExecuteSqlCommand("UPDATE tbl_comments SET confirmed = '' WHERE id = {0}", comment);
+                    entities.Database.ExecuteSqlCommand("UPDATE tbl_comments SET confirmed = '' WHERE id = {0}", comment_id);
             }
             else if (operation == 2)
             {
-                entities.Database.ExecuteSqlCommand("UPDATE tbl_comments SET confirmed = {0} WHERE id = {1}", user_id, comment);
+                entities.Database.ExecuteSqlCommand("UPDATE tbl_comments SET confirmed = {0} WHERE id = {1}", user_id, comment_id);
             }
             else if (operation == 3)
             {
-                entities.Database.ExecuteSqlCommand("UPDATE tbl_comments SET confirmed = '' WHERE id = {0}", comment);
+                entities.Database.ExecuteSqlCommand("UPDATE tbl_comments SET confirmed = '' WHERE id = {0}", comment_id);
             }
         }
 

@@ -11,12 +11,11 @@ namespace CarGallery
         {
 
             string ipAddress = Request.UserHostAddress;
-            string s =  System.Configuration.ConfigurationManager.AppSettings["key"];
             var k = Crypto.Encrypt("<PASSWORD>", System.Configuration.ConfigurationManager.AppSettings["key"]);
 
             // Response.Redirect with only a URL ends the response, so nothing after this line
             // runs.
-            Response.Redirect(ipAddress.ToString());
+            Response.Redirect(ipAddress);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace CarGallery
                 // If the lookup throws, the redirect ends the response, so post is never read.
                 try
                 {
-                    post = repo.postGetSingle((Request.Params["post_id"]).ToString()); 
+                    post = repo.postGetSingle(Request.Params["post_id"]); 
                 }
                 catch
                 {
@@ -36,7 +36,7 @@ namespace CarGallery
                 // visits, 6 date, 7 comments allowed. Reordering the query's columns breaks these
                 // lines.
                 lblPostCreator.Text = "Posted By : " + HttpUtility.HtmlEncode(post.Rows[0][0].ToString());
-                lblTitle.Text =  HttpUtility.HtmlEncode(post.Rows[0][1].ToString()); ;
+                lblTitle.Text =  HttpUtility.HtmlEncode(post.Rows[0][1].ToString());
                 // The text is HTML-encoded before CRLF becomes <br/>, so those are the only tags
                 // that reach the page as markup.
                 lbldescription.Text ="<br>" + HttpUtility.HtmlEncode(post.Rows[0][2].ToString()).Replace("\r\n", "<br/>");
@@ -60,7 +60,7 @@ namespace CarGallery
 
                 
                 // get the comments
-                gridView1.DataSource = repo.commentsGet(Request.Params["post_id"].ToString());
+                gridView1.DataSource = repo.commentsGet(Request.Params["post_id"]);
                 gridView1.DataBind();
             }
             else
@@ -108,7 +108,7 @@ namespace CarGallery
         protected void gridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gridView1.PageIndex = e.NewPageIndex;
-            gridView1.DataSource = repo.commentsGet(Request.Params["post_id"].ToString());
+            gridView1.DataSource = repo.commentsGet(Request.Params["post_id"]);
             gridView1.DataBind();
         }
 
@@ -122,11 +122,10 @@ namespace CarGallery
                 comment.datetime = DateTime.Now;
                 comment.description = txtMessage.Text;
                 comment.email = txtEmail.Text;
-                var ipAddress = Request.UserHostAddress;
-                comment.ip = ipAddress.ToString();
+                comment.ip = Request.UserHostAddress;
                 comment.id = comment.ip.Replace(".", "") + DateAndTime.getID();
                 comment.name = txtName.Text;
-                comment.post_id = Request.Params["post_id"].ToString();
+                comment.post_id = Request.Params["post_id"];
 
                 repo.commentCreate(comment);
                 lblMessage.Text = "your message has been sent. it will be shown after confirmation";
